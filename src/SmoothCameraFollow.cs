@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class SmoothCameraFollow : MonoBehaviour
+{
+    [SerializeField] private float damping;
+    [SerializeField] private Vector3 offset;
+
+    public Transform target;
+
+    private Vector3 targetPos;
+    private Vector3 vec3 = Vector3.zero;
+
+    private void Awake()
+    {
+        transform.position = new Vector3(target.position.x - 5, target.position.y, transform.position.z);
+    }
+
+    private void FixedUpdate()
+    {
+        targetPos = target.position + offset;
+        targetPos.z = transform.position.z;
+
+        transform.position = Vector3.SmoothDamp(transform.position, targetPos, ref vec3, damping);
+    }
+}
