@@ -12,7 +12,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-    // Starts the engine afresh with the three scenes registered and scene 0 loaded.
+    // Starts the engine afresh with the three scenes registered, and runs scene 0's first frame.
     public static void Start()
     {
         Engine.Reset();
@@ -20,6 +20,7 @@ public static class Scenes
         Engine.AddScene(1, Battle);
         Engine.AddScene(2, End);
         SceneManager.LoadScene(0);
+        Engine.Step();
         Engine.Step();
     }
 
