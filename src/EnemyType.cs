@@ -1,21 +1,14 @@
 /*
  * Plain data classes for enemies that sit outside the Unity component system. EnemyType carries
  * name, health, damage and favourite spell, with constructors for partial sets of these. Goblin
- * derives from it through the health-and-damage constructor. Attack is virtual, so calling it
- * through an EnemyType reference runs Goblin's version for a Goblin.
+ * derives from it through the health-and-damage constructor and sets the inherited name and
+ * favourite spell. Attack is virtual, so calling it through an EnemyType reference runs Goblin's
+ * version for a Goblin.
  */
 using UnityEngine;
 
 public class Goblin : EnemyType
 {
-    /// <summary>
-    /// These hide the base Name and FavMagic. Through an EnemyType reference, code reads the base
-    /// properties, which Goblin's constructor leaves unset.
-    /// </summary>
-    public string Name { get; set; }
-
-    public string FavMagic { get; set; } // Goblin'e özel bir özellik
-
     public Goblin(string name, int health, int damage, string favMagic) : base(health, damage)
     {
         Name = name;

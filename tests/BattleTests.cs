@@ -149,3 +149,15 @@ public class BattleTests : GameTest
         Assert.Equal(5, GameData.instance.playerHealth);
     }
 }
+
+public class EnemyTypeTests : GameTest
+{
+    [Fact]
+    public void AGoblinReadsTheSameThroughEnemyTypeAndAttacksItsOwnWay()
+    {
+        EnemyType enemy = new Goblin("Gob", 10, 2, "beni sev");
+        Assert.Equal(("Gob", 10, 2, "beni sev"), (enemy.Name, enemy.Health, enemy.Damage, enemy.FavMagic));
+        enemy.Attack();
+        Assert.Contains("A özel saldırı gerçekleştiriyor!", log.ToString());
+    }
+}
