@@ -28,8 +28,8 @@ namespace UnityEngine
         private static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         private Vector2? target;
         public float gravityScale = 1;
-        public float mass = 1;
-        public Vector2 velocity;
+        internal float mass = 1;
+        internal Vector2 velocity;
 
         public Vector2 position
         {
