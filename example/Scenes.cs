@@ -123,6 +123,7 @@ public static class Scenes
         GameObject group = Make("Grup", 0, 20);
         Make("Anim1", 0, 0, group.transform).AddComponent<Animator>();
         Make("Anim2", 1, 0, group.transform).AddComponent<Animator>();
+        Make("Gölge", 2, 0, group.transform);
         GameObject single = Make("Anim3", 3, 20);
         single.AddComponent<Animator>();
         Add<AnimatedObjectsGroup>(Make("Animasyonlar"), "groupObjects", new List<GameObject> { group, single });
@@ -158,7 +159,6 @@ public static class Scenes
         TMP_InputField input = spellField.AddComponent<TMP_InputField>();
         ReadMagic readMagic = Add<ReadMagic>(Make("ReadMagic", 0, 0, root), "tMP_InputField", input);
         input.onSubmit.AddListener(readMagic.ReadInput);
-        AddButton("Saldır", fight, () => fightObject.SetActive(true));
         AddButton("Büyü", fight, () =>
         {
             spellField.SetActive(true);

@@ -1,7 +1,7 @@
 /*
  * Switches the battle between a run phase and a fight phase using the shared flags isRunOpen and
  * isEnemyShow. The run phase shows the run canvas and object, and the fight phase shows the fight
- * canvas instead. UIManager's countdown calls SwitchOpenObcets2 to enter the fight phase, and
+ * canvas and object instead. UIManager's countdown calls SwitchOpenObcets2 to enter the fight phase, and
  * Enemy calls SwitchOpenObcets after each hit to return to running. Bullet, Damager and UIManager
  * read both flags on every frame or spawn tick. CloseAllObcejects ends the battle by clearing
  * isEnemyShow, after which both switch methods do nothing.
@@ -71,6 +71,7 @@ public class BattlerManager : MonoBehaviour
             runCanvas.SetActive(isRunOpen);
             runObje.SetActive(isRunOpen);
             fightCanvas.gameObject.SetActive(!isRunOpen);
+            fightObje.SetActive(!isRunOpen);
         }
     }
 

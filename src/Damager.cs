@@ -37,7 +37,7 @@ public class Damager : MonoBehaviour
     void Update()
     {
         if (canMove && !battlerManager.isRunOpen && battlerManager.isEnemyShow) Oscillating();
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (canMove && !battlerManager.isRunOpen && battlerManager.isEnemyShow && Input.GetKeyDown(KeyCode.Space))
         {
             canMove = false;
             Invoke("Damage", 2f);

@@ -21,12 +21,16 @@ public class BattleTests : GameTest
     {
         ToFight();
         int damage = Strike(x => x < 1.5f);
+        Scenes.Press(KeyCode.Space);
         Scenes.Wait(2);
         Assert.Equal("-" + damage, Text("Damage"));
-        Assert.Equal((500 - damage).ToString(), Text("EnemyHealth"));
         Assert.Null(Find("RunCanvas"));
         Scenes.Wait(2);
         Assert.NotNull(Find("RunCanvas"));
+        // The second press struck nothing, and the next fight phase shows the marker again.
+        Assert.Equal((500 - damage).ToString(), Text("EnemyHealth"));
+        Scenes.Wait(5.1f);
+        Assert.NotNull(Find("Damager"));
     }
 
     [Fact]

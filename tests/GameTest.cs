@@ -40,10 +40,9 @@ public abstract class GameTest
         Scenes.Wait(5.1f);
     }
 
-    // Shows the marker, stops it once its x passes the check, and returns the damage it will deal.
+    // Stops the marker once its x passes the check, and returns the damage it will deal.
     protected static int Strike(Func<float, bool> where)
     {
-        Scenes.Click("Saldır");
         Transform marker = Find("Damager");
         do Engine.Step(); while (!where(Math.Abs(marker.localPosition.x)));
         Scenes.Press(KeyCode.Space);

@@ -38,6 +38,8 @@ namespace Dorvatro
                         animators.Add(groupObjects[i].GetComponentInChildren<Animator>());
                 }
             }
+            // A child without an Animator adds null, which OnOffSwitch can't toggle.
+            animators.RemoveAll(animator => animator == null);
         }
 
         /// <summary>
