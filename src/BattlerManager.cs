@@ -70,7 +70,7 @@ public class BattlerManager : MonoBehaviour
             isRunOpen = false;
             runCanvas.SetActive(isRunOpen);
             runObje.SetActive(isRunOpen);
-            fightCanvas.gameObject.SetActive(!isRunOpen);
+            fightCanvas.SetActive(!isRunOpen);
             fightObje.SetActive(!isRunOpen);
         }
     }

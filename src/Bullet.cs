@@ -60,7 +60,7 @@ public class Bullet : MonoBehaviour
                 // The (0.002, 0, 0.002) nudge keeps the direction non-zero when the offset is (0,
                 // 0): the difference is then (0.002, 0), which normalizes to (1, 0). For an offset
                 // like (3, -4) the nudge barely matters and the direction is about (-0.6, 0.8).
-                Vector2 forceDirection = (Vector2)(target.transform.position + new Vector3(0.001f, 0f, 0.001f) * 2f - spawnedBullet.transform.position).normalized;
+                Vector2 forceDirection = (target.transform.position + new Vector3(0.001f, 0f, 0.001f) * 2f - spawnedBullet.transform.position).normalized;
                 bulletRigidbody2D.AddForce(forceDirection * forcePower, ForceMode2D.Impulse);
             }
             else

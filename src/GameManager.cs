@@ -12,7 +12,7 @@ public class GameManager : MonoBehaviour
 
     void Start()
     {
-        RedDoor.gameObject.GetComponent<SpriteRenderer>().enabled = true;
+        RedDoor.GetComponent<SpriteRenderer>().enabled = true;
         isDoorOpen = true;
     }
     void Update()

@@ -19,9 +19,6 @@ public class PlayerMovment : MonoBehaviour
 
     Vector2 movDir;
 
-
-    Vector2 tempVec2;
-
     [SerializeField] private Dialog dialog;
 
     public Dialog Dialog => dialog;
@@ -109,20 +106,18 @@ public class PlayerMovment : MonoBehaviour
 
         if (dialogMenu != null)
         {
-            if (dialog.IsOpen && dialogMenu.gameObject.activeSelf)
+            if (dialog.IsOpen && dialogMenu.activeSelf)
             {
                 movDir = Vector2.zero;
             }
             else
             {
-                tempVec2 = ınputValue.Get<Vector2>();
-                movDir = tempVec2;
+                movDir = ınputValue.Get<Vector2>();
             }
         }
         else
         {
-            tempVec2 = ınputValue.Get<Vector2>();
-            movDir = tempVec2;
+            movDir = ınputValue.Get<Vector2>();
         }
     }
 

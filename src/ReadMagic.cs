@@ -109,7 +109,7 @@ public class ReadMagic : MonoBehaviour
                 if (notFavMagicDamageType.Value >= 0)
                 {
                     Debug.Log("not fav magic damage : " + notFavMagicDamageType.Value);
-                    totalDamage += (int)notFavMagicDamageType.Value / 10;
+                    totalDamage += notFavMagicDamageType.Value / 10;
                 }
                 else
                 {

@@ -39,7 +39,7 @@ public class ResponseHendler : MonoBehaviour
             int responseIndex = i;
 
             GameObject responseButton = Instantiate(responseButtonTemplate.gameObject, responseContainer);
-            responseButton.gameObject.SetActive(true);
+            responseButton.SetActive(true);
             responseButton.GetComponent<TMPro.TMP_Text>().text = response.ResponseText;
             responseButton.GetComponent<Button>().onClick.AddListener(() => OnPickedResponse(response, responseIndex));
 

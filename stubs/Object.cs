@@ -110,7 +110,6 @@ namespace UnityEngine
         public string tag = "Untagged";
 
         public Transform transform { get; internal set; }
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
