@@ -45,7 +45,7 @@ public class Bullet : MonoBehaviour
             int maxX = 5;
             int maxY = 5;
             // Define the range around the target position
-            float randomX = Random.Range(-maxX, maxY);
+            float randomX = Random.Range(-maxX, maxX);
             float randomY = Random.Range(-maxY, maxY);
 
             Vector3 randomOffset = new Vector3(randomX, randomY, 0f);
@@ -72,13 +72,13 @@ public class Bullet : MonoBehaviour
         {
             // Runs on every tick outside the run phase, so already inactive bullets are
             // deactivated again.
-            DestroyBullet();
+            DeactivateBullets();
         }
 
 
     }
 
-    void DestroyBullet()
+    void DeactivateBullets()
     {
         foreach (GameObject bullet in bulletList)
         {

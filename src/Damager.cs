@@ -14,7 +14,7 @@ public class Damager : MonoBehaviour
     /// <summary>
     /// Damage per unit of distance left inside aimRange.
     /// </summary>
-    int XP = 100; //Veri noktası X hasarı verir
+    int damagePerUnit = 100; //Veri noktası X hasarı verir
     float maxTime = 5;
 
     /// <summary>
@@ -49,10 +49,10 @@ public class Damager : MonoBehaviour
         // Worked example: x = 0.5 gives (2 - 0.5) * 100 = 150 damage, and x = -1.9 gives 10 after
         // truncation. Any |x| >= 2 sends 0, which still goes through TakeDamage, so the phase
         // switch still happens.
-        float distanceZero = aimRange - Mathf.Abs(transform.localPosition.x);
-        if (distanceZero > 0)
+        float distanceInsideAim = aimRange - Mathf.Abs(transform.localPosition.x);
+        if (distanceInsideAim > 0)
         {
-            float damage = distanceZero * XP;
+            float damage = distanceInsideAim * damagePerUnit;
             enemy.TakeDamage((int)damage);
         }
         else

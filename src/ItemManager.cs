@@ -39,10 +39,10 @@ public class ItemManager : MonoBehaviour
     // "SoğukBaklava" objesini bul ve gerekli kontrolleri yap
    if (GameData.instance.items.Contains("15"))
     {
-        GameObject codBaklavaObj = transform.Find("SoğukBaklava")?.gameObject;
-        if (codBaklavaObj != null)
+        GameObject coldBaklavaObj = transform.Find("SoğukBaklava")?.gameObject;
+        if (coldBaklavaObj != null)
         {
-            codBaklavaObj.SetActive(true);
+            coldBaklavaObj.SetActive(true);
         }
     }
     else

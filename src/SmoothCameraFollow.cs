@@ -8,7 +8,7 @@ public class SmoothCameraFollow : MonoBehaviour
     public Transform target;
 
     private Vector3 targetPos;
-    private Vector3 vec3 = Vector3.zero;
+    private Vector3 velocity = Vector3.zero;
 
     private void Awake()
     {
@@ -20,6 +20,6 @@ public class SmoothCameraFollow : MonoBehaviour
         targetPos = target.position + offset;
         targetPos.z = transform.position.z;
 
-        transform.position = Vector3.SmoothDamp(transform.position, targetPos, ref vec3, damping);
+        transform.position = Vector3.SmoothDamp(transform.position, targetPos, ref velocity, damping);
     }
 }
